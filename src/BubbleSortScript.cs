@@ -81,9 +81,9 @@ public class BubbleSortScript : MonoBehaviour
 
         for(int i = 0; i < elements.Length;i++)
         {
-            // The integer Range excludes its upper bound, so the last index is never picked as a
+            // The integer Range excludes its upper bound, so Length lets any index be picked as a
             // target.
-            int randomIndex = Random.Range(0, elements.Length - 1);
+            int randomIndex = Random.Range(0, elements.Length);
             Vector3 objectPosition = elements[i].transform.position;
             Vector3 randomObjectPosition = elements[randomIndex].transform.position;
 
@@ -192,7 +192,10 @@ public class BubbleSortScript : MonoBehaviour
         }
 
 
-        status = "Sorted!";
+        if (status != "ERROR")
+        {
+            status = "Sorted!";
+        }
     }
 
 }

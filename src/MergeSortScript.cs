@@ -74,7 +74,7 @@ public class MergeSortScript : MonoBehaviour
 
         for (int i = 0; i < elements.Length; i++)
         {
-            int randomIndex = Random.Range(0, elements.Length - 1);
+            int randomIndex = Random.Range(0, elements.Length);
             Vector3 objectPosition = elements[i].transform.position;
             Vector3 randomObjectPosition = elements[randomIndex].transform.position;
 
@@ -291,7 +291,10 @@ public class MergeSortScript : MonoBehaviour
         }
 
 
-        status = "Sorted!";
+        if (status != "ERROR")
+        {
+            status = "Sorted!";
+        }
 
         // Logs final heights in index order for inspecting the result in the console.
         for (int i = 0; i < size; i++)

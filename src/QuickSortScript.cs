@@ -72,7 +72,7 @@ public class QuickSortScript : MonoBehaviour
 
         for (int i = 0; i < elements.Length; i++)
         {
-            int randomIndex = Random.Range(0, elements.Length - 1);
+            int randomIndex = Random.Range(0, elements.Length);
             Vector3 objectPosition = elements[i].transform.position;
             Vector3 randomObjectPosition = elements[randomIndex].transform.position;
 
@@ -248,6 +248,9 @@ public class QuickSortScript : MonoBehaviour
         }
 
 
-        status = "Sorted!";
+        if (status != "ERROR")
+        {
+            status = "Sorted!";
+        }
     }
 }

@@ -74,17 +74,39 @@ public class PlayerTests
         Assert.Null(Player.statusBar);
     }
 
-    [Fact]
-    public void CheckReportsErrorWhenBarsAreOutOfOrder()
+    [Theory]
+    [InlineData("BubbleSortScene")]
+    [InlineData("QuickSortScene")]
+    [InlineData("MergeSortScene")]
+    public void CheckReportsErrorWhenBarsAreOutOfOrderAndKeepsIt(string scene)
     {
         Player.Act("size 5");
         Player.Act("delay 0");
-        SceneManager.LoadScene("BubbleSortScene");
+        SceneManager.LoadScene(scene);
         RunUntil("Checking...");
         Transform[] bars = Player.Bars();
         (bars[0].localScale, bars[1].localScale) = (bars[1].localScale, bars[0].localScale);
-        RunUntil("Sorted!", "ERROR");
+        RunUntil("Sorted!");
         Assert.Equal("ERROR", Status());
+    }
+
+    [Theory]
+    [InlineData("BubbleSortScene")]
+    [InlineData("QuickSortScene")]
+    [InlineData("MergeSortScene")]
+    public void ShuffleCanLeaveTheLastBarInPlace(string scene)
+    {
+        Player.Act("size 2");
+        bool lastInPlace = false;
+        for (int run = 0; run < 20 && !lastInPlace; run++)
+        {
+            SceneManager.LoadScene(scene);
+            Engine.RunFrame();
+            RunUntil("Sorting...");
+            Transform[] bars = Player.Bars();
+            lastInPlace = bars[1].localScale.y > bars[0].localScale.y;
+        }
+        Assert.True(lastInPlace);
     }
 
     [Fact]
