@@ -10,9 +10,9 @@ public class MSStatusBarScript : MonoBehaviour
     void Update()
     {
 
-        string _text1 = sorttype.GetComponent<MergeSortScript>().status;
-        int _text2 = sorttype.GetComponent<MergeSortScript>().num_of_swaps;
-        float _text3 = sorttype.GetComponent<MergeSortScript>().time;
-        statusbar.text = $"{_text1}\nSwaps: {_text2}\n{_text3}";
+        string status = sorttype.GetComponent<MergeSortScript>().status;
+        int swaps = sorttype.GetComponent<MergeSortScript>().num_of_swaps;
+        float seconds = sorttype.GetComponent<MergeSortScript>().time;
+        statusbar.text = $"{status}\nSwaps: {swaps}\n{seconds}";
     }
 }

@@ -10,9 +10,9 @@ public class QSStatusBarScript : MonoBehaviour
     void Update()
     {
 
-        string _text1 = sorttype.GetComponent<QuickSortScript>().status;
-        int _text2 = sorttype.GetComponent<QuickSortScript>().num_of_swaps;
-        float _text3 = sorttype.GetComponent<QuickSortScript>().time;
-        statusbar.text = $"{_text1}\nSwaps: {_text2}\n{_text3}";
+        string status = sorttype.GetComponent<QuickSortScript>().status;
+        int swaps = sorttype.GetComponent<QuickSortScript>().num_of_swaps;
+        float seconds = sorttype.GetComponent<QuickSortScript>().time;
+        statusbar.text = $"{status}\nSwaps: {swaps}\n{seconds}";
     }
 }
