@@ -41,9 +41,9 @@ public class BubbleSortScript : MonoBehaviour
         elements = new GameObject[size];
         // Bars split the 1920 wide area evenly; with 100 bars each is 19.2 wide and the first
         // centre sits at 9.6.
-        float width = (float)SCREEN_WIDTH / (float)size;
+        float width = (float)SCREEN_WIDTH / size;
         // maxHeight is a tenth of 1080 times the height field, so height 10 gives 1080.
-        float maxHeight = ((float)SCREEN_HEIGHT / 10) * (float)height;
+        float maxHeight = ((float)SCREEN_HEIGHT / 10) * height;
         float startX = width / 2;
         float basicHeight = maxHeight / 2;
 
@@ -52,7 +52,7 @@ public class BubbleSortScript : MonoBehaviour
             GameObject b = Instantiate(prefab, transform.position, transform.rotation);
             // Heights rise from 1/size to 1; bar i gets (i+1)/size of maxHeight, so the array
             // starts sorted.
-            float h = (float)(i + 1) / (float)size;
+            float h = (float)(i + 1) / size;
             b.transform.localScale = new Vector2(width, maxHeight * h);
             // Places each bar's centre so all bottoms line up at y = 0; a bar of fraction h is
             // centred at maxHeight*h/2.

@@ -37,15 +37,15 @@ public class QuickSortScript : MonoBehaviour
         sizeDelay = 1f / size;
 
         elements = new GameObject[size];
-        float width = (float)SCREEN_WIDTH / (float)size;
-        float maxHeight = ((float)SCREEN_HEIGHT / 10) * (float)height;
+        float width = (float)SCREEN_WIDTH / size;
+        float maxHeight = ((float)SCREEN_HEIGHT / 10) * height;
         float startX = width / 2;
         float basicHeight = maxHeight / 2;
 
         for (int i = 0; i < size; i++)
         {
             GameObject b = Instantiate(prefab, transform.position, transform.rotation);
-            float h = (float)(i + 1) / (float)size;
+            float h = (float)(i + 1) / size;
             b.transform.localScale = new Vector2(width, maxHeight * h);
             b.transform.position = new Vector2(startX, basicHeight - maxHeight / 2 * (1 - h));
             elements[i] = b;
