@@ -131,18 +131,18 @@ public class MergeSortScript : MonoBehaviour
 
         
         // Left run is l..m-1 and right run is m..r, both inclusive of their ends.
-        int lal = m - l;
-        int ral = r - m + 1;
+        int leftLength = m - l;
+        int rightLength = r - m + 1;
 
         // Each entry stores a bar's height in x and its centre y in y, copied before the bars are
         // overwritten.
-        Vector2[] left = new Vector2[lal];
-        Vector2[] right = new Vector2[ral];
+        Vector2[] left = new Vector2[leftLength];
+        Vector2[] right = new Vector2[rightLength];
 
 
-        for (int i = 0, j = 0; i < lal || j < ral; i++, j++)
+        for (int i = 0, j = 0; i < leftLength || j < rightLength; i++, j++)
         {
-            if (i < lal)
+            if (i < leftLength)
             {
                 m_SpriteRenderer = elements[l + i].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.red;
@@ -151,7 +151,7 @@ public class MergeSortScript : MonoBehaviour
                 left[i] = new Vector2(elements[l + i].transform.localScale.y, elements[l+i].transform.position.y);
             }
 
-            if (j < ral)
+            if (j < rightLength)
             {
                 m_SpriteRenderer = elements[m + j].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.red;
@@ -160,13 +160,13 @@ public class MergeSortScript : MonoBehaviour
 
             yield return new WaitForSeconds(delay);
 
-            if (i < lal)
+            if (i < leftLength)
             {
                 m_SpriteRenderer = elements[l + i].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.white;
             }
 
-            if (j < ral)
+            if (j < rightLength)
             {
                 m_SpriteRenderer = elements[m + j].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.white;
@@ -177,7 +177,7 @@ public class MergeSortScript : MonoBehaviour
         int j1 = 0;
         int k = l;
 
-        while(i1 < lal && j1 < ral)
+        while(i1 < leftLength && j1 < rightLength)
         {
             m_SpriteRenderer = elements[k].GetComponent<SpriteRenderer>();
             m_SpriteRenderer.color = Color.red;
@@ -218,9 +218,9 @@ public class MergeSortScript : MonoBehaviour
         }
 
         // Only one run can be left over; the copy loops below drain whichever run remains.
-        if(i1 == lal)
+        if(i1 == leftLength)
         {
-            for (int i = j1; i < ral; i++)
+            for (int i = j1; i < rightLength; i++)
             {
                 m_SpriteRenderer = elements[k].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.red;
@@ -236,9 +236,9 @@ public class MergeSortScript : MonoBehaviour
             }
         }
 
-        if(j1 == ral)
+        if(j1 == rightLength)
         {
-            for (int i = i1; i < lal; i++)
+            for (int i = i1; i < leftLength; i++)
             {
                 m_SpriteRenderer = elements[k].GetComponent<SpriteRenderer>();
                 m_SpriteRenderer.color = Color.red;
